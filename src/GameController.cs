@@ -45,6 +45,7 @@ public class GameController : MonoBehaviour
 	{
 		InitializeMoPub();
 		InitializeUnityAd();
+		TryShowGooglePlayPopUp();
 
 		ProfileEvents.OnLoginFinished += OnLoginFinished;
 		ProfileEvents.OnLoginFailed += OnLoginFailed;

@@ -139,7 +139,7 @@ public class IAPController : MonoBehaviour {
 		if(ToysIncStoreAssets.OCTOPOPS_LTVG.CanAfford()) {
 			ToysIncStoreAssets.OCTOPOPS_LTVG.Buy("Payloas Octopus");
 
-			string toBuyItem = "[" + ToysIncStoreAssets.OCTOPOPS_LTVG.ItemId + "]";
+			string toBuyItem = ToysIncStoreAssets.OCTOPOPS_LTVG.ItemId;
 			StoreInventory.BuyItem(toBuyItem);
 			
 		} else {
@@ -152,7 +152,7 @@ public class IAPController : MonoBehaviour {
 		if(ToysIncStoreAssets.BILLY_LTVG.CanAfford()) {
 			ToysIncStoreAssets.BILLY_LTVG.Buy("Payloas Octopus");
 			
-			string toBuyItem = "[" + ToysIncStoreAssets.BILLY_LTVG.ItemId + "]";
+			string toBuyItem = ToysIncStoreAssets.BILLY_LTVG.ItemId;
 			StoreInventory.BuyItem(toBuyItem);
 			
 		} else {
