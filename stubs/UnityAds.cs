@@ -5,7 +5,7 @@ using UnityEngine;
 
 namespace UnityEngine.Advertisements
 {
-	public enum ShowResult { Failed, Skipped, Finished }
+	public enum ShowResult { Finished, Skipped, Failed }
 
 	public class ShowOptions
 	{
@@ -15,7 +15,7 @@ namespace UnityEngine.Advertisements
 	public static class Advertisement
 	{
 		public static bool ready;
-		public static ShowResult nextResult = ShowResult.Finished;
+		public static ShowResult nextResult;
 
 		public static void Initialize(string gameId, bool testMode)
 		{

@@ -212,34 +212,28 @@ namespace UnityEngine
 	public static class PlayerPrefs
 	{
 		const string FileName = "PlayerPrefs.txt";
-		static Dictionary<string, int> values;
 
-		static Dictionary<string, int> Values
+		static Dictionary<string, int> Read()
 		{
-			get
-			{
-				if(values == null)
-					values = File.Exists(FileName)
-						? File.ReadAllLines(FileName).Select(line => line.Split('=')).ToDictionary(pair => pair[0], pair => int.Parse(pair[1]))
-						: new Dictionary<string, int>();
-				return values;
-			}
+			return File.Exists(FileName)
+				? File.ReadAllLines(FileName).Select(line => line.Split('=')).ToDictionary(pair => pair[0], pair => int.Parse(pair[1]))
+				: new Dictionary<string, int>();
 		}
 
 		public static int GetInt(string key)
 		{
-			return Values.TryGetValue(key, out int value) ? value : 0;
+			return Read().TryGetValue(key, out int value) ? value : 0;
 		}
 
 		public static void SetInt(string key, int value)
 		{
-			Values[key] = value;
-			File.WriteAllLines(FileName, Values.Select(pair => pair.Key + "=" + pair.Value));
+			Dictionary<string, int> values = Read();
+			values[key] = value;
+			File.WriteAllLines(FileName, values.Select(pair => pair.Key + "=" + pair.Value));
 		}
 
 		public static void DeleteAll()
 		{
-			Values.Clear();
 			File.Delete(FileName);
 		}
 	}
@@ -248,8 +242,8 @@ namespace UnityEngine
 
 	public static class Application
 	{
-		/// <summary>The phone these scripts are made for.</summary>
-		public static RuntimePlatform platform = RuntimePlatform.Android;
+		/// <summary>Android, the phone these scripts are made for.</summary>
+		public static RuntimePlatform platform;
 		public static int targetFrameRate = -1;
 
 		public static void LoadLevel(string name)
@@ -274,7 +268,13 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		public static bool multiTouchEnabled = true;
+		static bool multiTouchDisabled;
+
+		public static bool multiTouchEnabled
+		{
+			get { return !multiTouchDisabled; }
+			set { multiTouchDisabled = !value; }
+		}
 	}
 
 	public static class Time
