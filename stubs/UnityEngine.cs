@@ -120,9 +120,9 @@ namespace UnityEngine
 		// Runs the routine to its first yield now, as the engine does, and the rest in later frames.
 		public void StartCoroutine(IEnumerator routine)
 		{
-			Routine started = new Routine { body = routine };
-			if(Advance(started))
-				routines.Add(started);
+			Routine running = new Routine { body = routine };
+			if(Advance(running))
+				routines.Add(running);
 		}
 
 		static bool Advance(Routine routine)
