@@ -124,15 +124,14 @@ public class GameController : MonoBehaviour
 		if(mAuthenticating)
 			return;
 		
+		mAuthenticating = true;
 		Social.localUser.Authenticate((bool success) => 
 		                              {
 			Debug.Log("Authenticate: " + success);
-			// The callback may run later or at once; the flag is set after the call and cleared in
+			// The callback may run later or at once; the flag is set before the call and cleared in
 			// the callback.
 			mAuthenticating = false;
 		});
-		
-		mAuthenticating = true;
 	}
 
 	public void ShowAchievements()

@@ -1,6 +1,7 @@
 // Stand-in for Google Play Games (GooglePlayGames, GooglePlayGames.BasicApi), a sign-in service: not
-// rebuilt. An interactive sign-in succeeds; a silent one fails until the player has signed in
-// interactively in this run. Reports are recorded only while signed in.
+// rebuilt. An interactive sign-in succeeds unless a test's own call sets PlayerCancels; a silent one
+// fails until the player has signed in interactively in this run. Reports are recorded only while
+// signed in.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -27,6 +28,7 @@ namespace GooglePlayGames
 	public class PlayGamesPlatform : ISocialPlatform, ILocalUser
 	{
 		public static bool DebugLogEnabled;
+		public static bool PlayerCancels;
 		public static PlayGamesPlatform Instance;
 		static bool signedIn;
 		List<string> achievements = new List<string>();
@@ -44,7 +46,7 @@ namespace GooglePlayGames
 
 		public void Authenticate(Action<bool> callback, bool silent)
 		{
-			if(!silent)
+			if(!silent && !PlayerCancels)
 			{
 				signedIn = true;
 				Debug.Log("[Play Games] signed in");

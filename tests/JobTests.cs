@@ -82,6 +82,11 @@ public class JobTests : GameTest
 	[Fact]
 	public void J08_PlayGamesUiSignsInFirst()
 	{
+		PlayGamesPlatform.PlayerCancels = true;
+		scene.game.ShowAchievements();
+		Assert.Contains("Authenticate: False", Log);
+		// A cancelled sign-in leaves the next tap free to start one.
+		PlayGamesPlatform.PlayerCancels = false;
 		scene.game.ShowAchievements();
 		Assert.DoesNotContain("achievements shown", Log);
 		scene.game.ShowAchievements();
