@@ -16,14 +16,21 @@ public class Scene
 	MonoBehaviour[] scripts;
 
 	/// <summary>
-	/// The persistent root first (Awake, then Start on the next frame), then the menu's scripts
-	/// with the objects their fields name.
+	/// The persistent root first (Awake, then Start on the next frame), then the menu.
 	/// </summary>
 	public static Scene Load()
 	{
 		new GameObject("BootStrapper").AddComponent<BootStrapper>();
 		EngineLoop.Frame(FrameTime);
+		return LoadMenu();
+	}
 
+	/// <summary>
+	/// The menu's scripts with the objects their fields name; a level load before it takes those
+	/// of an earlier menu, as going back to the menu does.
+	/// </summary>
+	public static Scene LoadMenu()
+	{
 		Scene scene = new Scene();
 		GameObject menu = new GameObject("Menu");
 		scene.game = menu.AddComponent<GameController>();

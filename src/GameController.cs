@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
@@ -29,6 +30,14 @@ public class GameController : MonoBehaviour
 
 	Character activeCharacter;
 
+	/// <summary>
+	/// The MoPub handlers added in Start, kept so that OnDestroy can remove them.
+	/// </summary>
+	Action<float> onAdLoaded;
+	Action onAdFailed, onAdClicked, onAdExpanded, onAdCollapsed;
+	Action<string> onRewardedVideoLoaded, onRewardedVideoFailed, onRewardedVideoExpired, onRewardedVideoFailedToPlay;
+	Action<MoPubManager.RewardedVideoData> onRewardedVideoReceivedReward;
+
 	void Awake()
 	{
 		StoreEvents.OnCurrencyBalanceChanged += OnCurrencyBalanceChanged;
@@ -50,32 +59,32 @@ public class GameController : MonoBehaviour
 		ProfileEvents.OnLoginFinished += OnLoginFinished;
 		ProfileEvents.OnLoginFailed += OnLoginFailed;
 		
-		MoPubManager.onAdLoadedEvent += (adHeight) => 
+		MoPubManager.onAdLoadedEvent += onAdLoaded = (adHeight) => 
 		{
 			Debug.Log("MoPub.onAdLoadedEvent adHeight=" + adHeight); 
 		};
 
-		MoPubManager.onAdFailedEvent += () => 
+		MoPubManager.onAdFailedEvent += onAdFailed = () => 
 		{
 			Debug.Log("onAdFailedEvent");
 		};
 
-		MoPubManager.onAdClickedEvent += () => 
+		MoPubManager.onAdClickedEvent += onAdClicked = () => 
 		{
 			Debug.Log("onAdClickedEvent");
 		};
 
-		MoPubManager.onAdExpandedEvent += () => 
+		MoPubManager.onAdExpandedEvent += onAdExpanded = () => 
 		{
 			Debug.Log("onAdExpandedEvent");
 		};
 
-		MoPubManager.onAdCollapsedEvent += () => 
+		MoPubManager.onAdCollapsedEvent += onAdCollapsed = () => 
 		{
 			Debug.Log("onAdCollapsedEvent");
 		};
 
-		MoPubManager.onRewardedVideoLoadedEvent += (a) => 
+		MoPubManager.onRewardedVideoLoadedEvent += onRewardedVideoLoaded = (a) => 
 		{
 			Debug.Log("onRewardedVideoLoadedEvent");
 			// Only this flag lets the MoPub fallback play; any failure, expiry or reward clears
@@ -83,29 +92,56 @@ public class GameController : MonoBehaviour
 			hasRewardVideo = true;
 		};
 		
-		MoPubManager.onRewardedVideoFailedEvent += (a) => 
+		MoPubManager.onRewardedVideoFailedEvent += onRewardedVideoFailed = (a) => 
 		{
 			Debug.Log("onRewardedVideoFailedEvent");
 			hasRewardVideo = false;
 		};
 		
-		MoPubManager.onRewardedVideoExpiredEvent += (a) => 
+		MoPubManager.onRewardedVideoExpiredEvent += onRewardedVideoExpired = (a) => 
 		{
 			Debug.Log("onRewardedVideoFailedEvent");
 			hasRewardVideo = false;
 		};
 
-		MoPubManager.onRewardedVideoFailedToPlayEvent += (adUnitId) => 
+		MoPubManager.onRewardedVideoFailedToPlayEvent += onRewardedVideoFailedToPlay = (adUnitId) => 
 		{
 			Debug.Log("onRewardedVideoFailedToPlayEvent");
 			hasRewardVideo = false;
 		};
 		
 		// The reward is granted here; the flag is cleared so the same video cannot be shown twice.
-		MoPubManager.onRewardedVideoReceivedRewardEvent += (MoPubManager.RewardedVideoData data) => {
+		MoPubManager.onRewardedVideoReceivedRewardEvent += onRewardedVideoReceivedReward = (MoPubManager.RewardedVideoData data) => {
 			GiveVideoReward();
 			hasRewardVideo = false;
 		};
+	}
+
+	// The events are static, so a menu loaded again must not find this one's handlers still there.
+	void OnDestroy()
+	{
+		StoreEvents.OnCurrencyBalanceChanged -= OnCurrencyBalanceChanged;
+		StoreEvents.OnMarketPurchaseStarted -= OnMarketPurchaseStarted;
+		StoreEvents.OnMarketPurchase -= OnMarketPurchase;
+		StoreEvents.OnMarketPurchaseCancelled -= OnMarketPurchaseCancelled;
+		StoreEvents.OnItemPurchaseStarted -= OnItemPurchaseStarted;
+		StoreEvents.OnItemPurchased -= OnItemPurchased;
+		StoreEvents.OnBillingSupported -= OnBillingSupported;
+		StoreEvents.OnBillingNotSupported -= OnBillingNotSupported;
+
+		ProfileEvents.OnLoginFinished -= OnLoginFinished;
+		ProfileEvents.OnLoginFailed -= OnLoginFailed;
+
+		MoPubManager.onAdLoadedEvent -= onAdLoaded;
+		MoPubManager.onAdFailedEvent -= onAdFailed;
+		MoPubManager.onAdClickedEvent -= onAdClicked;
+		MoPubManager.onAdExpandedEvent -= onAdExpanded;
+		MoPubManager.onAdCollapsedEvent -= onAdCollapsed;
+		MoPubManager.onRewardedVideoLoadedEvent -= onRewardedVideoLoaded;
+		MoPubManager.onRewardedVideoFailedEvent -= onRewardedVideoFailed;
+		MoPubManager.onRewardedVideoExpiredEvent -= onRewardedVideoExpired;
+		MoPubManager.onRewardedVideoFailedToPlayEvent -= onRewardedVideoFailedToPlay;
+		MoPubManager.onRewardedVideoReceivedRewardEvent -= onRewardedVideoReceivedReward;
 	}
 
 	public void DidTapQuavoniaButton()

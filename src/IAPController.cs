@@ -42,6 +42,18 @@ public class IAPController : MonoBehaviour {
 		StoreEvents.OnItemPurchaseStarted += OnItemPurchaseStarted;
 		StoreEvents.OnItemPurchased += OnItemPurchased;
 	}
+
+	void OnDestroy()
+	{
+		ProfileEvents.OnLoginFinished -= OnLoginFinished;
+		ProfileEvents.OnLoginFailed -= OnLoginFailed;
+
+		StoreEvents.OnMarketPurchaseCancelled -= OnMarketPurchaseCancelled;
+		StoreEvents.OnUnexpectedStoreError -= OnUnexpectedStoreError;
+
+		StoreEvents.OnItemPurchaseStarted -= OnItemPurchaseStarted;
+		StoreEvents.OnItemPurchased -= OnItemPurchased;
+	}
 	
 	// Update is called once per frame
 	void Update ()

@@ -29,6 +29,12 @@ public class SocialMediaShare : MonoBehaviour
 		ProfileEvents.OnLoginFailed += OnLoginFailed;
 	}
 
+	void OnDestroy()
+	{
+		ProfileEvents.OnLoginFinished -= OnLoginFinished;
+		ProfileEvents.OnLoginFailed -= OnLoginFailed;
+	}
+
 	public void PostFacebook()
 	{
 		// The Play store link is always used, whatever the platform.

@@ -18,6 +18,7 @@ namespace UnityEngine
 			GameObject go = (GameObject)obj;
 			go.transform.parent = null;
 			EngineLoop.objects.Remove(go);
+			go.components.OfType<MonoBehaviour>().ToList().ForEach(behaviour => behaviour.Call("OnDestroy"));
 		}
 
 		public static Object Instantiate(Object original)
@@ -160,7 +161,7 @@ namespace UnityEngine
 			Time.deltaTime = deltaTime;
 			if(levelToLoad != null)
 			{
-				objects.RemoveAll(go => !go.keptOnLoad);
+				objects.Where(go => !go.keptOnLoad).ToList().ForEach(Object.Destroy);
 				levelToLoad = null;
 			}
 			List<Action> delivered = nextFrame;

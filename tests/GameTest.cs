@@ -44,6 +44,14 @@ public abstract class GameTest : IDisposable
 		}
 	}
 
+	/// <summary>Back to the menu, as after a game: the level load takes the old menu first.</summary>
+	protected void ReloadMenu()
+	{
+		Application.LoadLevel("Menu");
+		EngineLoop.Frame(Scene.FrameTime);
+		scene = Scene.LoadMenu();
+	}
+
 	protected string Log { get { return output.ToString(); } }
 
 	protected int Times(string text)

@@ -68,6 +68,11 @@ public class JobTests : GameTest
 	{
 		scene.game.ShowRewardVideo();
 		Assert.Equal(10, Balance(Coin));
+		ReloadMenu();
+		Advertisement.ready = false;
+		scene.game.StartGame();
+		scene.game.ShowRewardVideo();
+		Assert.Equal(20, Balance(Coin));
 	}
 
 	[Fact]
@@ -77,6 +82,9 @@ public class JobTests : GameTest
 		scene.shop.unlockBilly();
 		Assert.Equal(50, FsmVariables.GlobalVariables.GetFsmInt("Game / Points / Moolah").Value);
 		Assert.Equal(50, PlayerPrefs.GetInt("Moolah"));
+		ReloadMenu();
+		StoreInventory.GiveItem(Coin, 10);
+		Assert.Equal(60, PlayerPrefs.GetInt("Moolah"));
 	}
 
 	[Fact]
@@ -180,6 +188,7 @@ public class JobTests : GameTest
 	[Fact]
 	public void J17_StoreAndProfileEventsLogged()
 	{
+		ReloadMenu();
 		SoomlaStore.BillingPays = true;
 		scene.shop.buy200coin();
 		SoomlaProfile.Login(Provider.FACEBOOK);
@@ -187,6 +196,9 @@ public class JobTests : GameTest
 			"onItemPurchased PurchasableVirtualItem: 200 Coins", "onLoginFinished: {\"provider\":\"facebook\"}",
 			"Finished Loginging ====== YOW!!!: FACEBOOK", "Finished Loginging in with FBL: FACEBOOK" })
 			Assert.Contains(line, Log);
+		// The first menu's scripts went with it and answer no more.
+		foreach(string line in new[] { "onItemPurchased", "Finished Loginging ======", "Finished Loginging in with FBL" })
+			Assert.Equal(1, Times(line));
 	}
 
 	[Fact]
