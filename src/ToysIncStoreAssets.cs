@@ -52,8 +52,8 @@ public class ToysIncStoreAssets : IStoreAssets
     private const string TenCoinRewardId = "ten_coin_reward_Id";
     private const string TwentyCoinRewardId = "twenty_coin_reward_Id";
     private const string PandaCharacterRewardId = "panda_character_reward_Id";
-    private const string FrankCharacterRewardId = "panda_character_reward_Id";
-    private const string NancyCharacterRewardId = "panda_character_reward_Id";
+    private const string FrankCharacterRewardId = "frank_character_reward_Id";
+    private const string NancyCharacterRewardId = "nancy_character_reward_Id";
 
     // CURRENCIES
     public static VirtualCurrency COIN_CURRENCY = new VirtualCurrency(
@@ -279,23 +279,23 @@ public class ToysIncStoreAssets : IStoreAssets
         );
 
     /// <summary>
-    /// Grants one unit of FRANK_ITEM_ID. Its reward ID is PandaCharacterRewardId.
+    /// Grants one unit of FRANK_ITEM_ID.
     /// </summary>
     public static Reward FrankReward =
         new VirtualItemReward(
-            PandaCharacterRewardId,        // ID
+            FrankCharacterRewardId,        // ID
             "Frank Character Reward",    // name
             FRANK_ITEM_ID,            // associated item id (virtual item type ID ;)
             1                        // amount to give/take
         );
     
         /// <summary>
-        /// Grants one unit of NANCY_ITEM_ID. Its reward ID is PandaCharacterRewardId.
+        /// Grants one unit of NANCY_ITEM_ID.
         /// </summary>
         public static Reward NancyReward =
     
         new VirtualItemReward(
-            PandaCharacterRewardId,        // ID
+            NancyCharacterRewardId,        // ID
             "Nancy Character Reward",    // name
             NANCY_ITEM_ID,              // associated item id (virtual item type ID ;)
             1                        // amount to give/take
