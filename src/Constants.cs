@@ -60,9 +60,9 @@ public class Constants
         // units.
         double screenSizeInInches = Math.Sqrt(Math.Pow(xdp, 2) + Math.Pow(ydp, 2));
 
-        // A diagonal of 6 inches or more selects the tablet ad units. The reward video and Unity
-        // Ads IDs are the same for both.
-        if (screenSizeInInches >= 6.0)
+        // A diagonal of 6 inches or more selects the tablet ad units; an unknown dpi (0) keeps the
+        // phone units. The reward video and Unity Ads IDs are the same for both.
+        if (Screen.dpi > 0 && screenSizeInInches >= 6.0)
         {
             AdBannerUnitId = "YOUR_TABLET_BANNER_AD_UNIT_ID";
             AdFullScreenPortraitUnitId = "YOUR_TABLET_FULLSCREEN_AD_UNIT_ID";

@@ -58,9 +58,8 @@ public class SocialMediaShare : MonoBehaviour
 	{
 		get
 		{
-			// The key is fixed here, so changing scoreKey has no effect on what is read. The score
-			// is 0 when none is saved.
-			var score = PlayerPrefs.GetInt("GameScore");
+			// The score is 0 when none is saved.
+			var score = PlayerPrefs.GetInt(scoreKey);
 			var output = messageTemplate.Replace("<score>", score.ToString());
 			
 			return output;
