@@ -200,7 +200,7 @@ public class GameController : MonoBehaviour
 	private void GiveVideoReward()
 	{
 		Debug.Log("Ad Finished. Rewarding player...");
-		StoreInventory.GiveItem("coin_currency", 10);
+		StoreInventory.GiveItem(ToysIncStoreAssets.COIN_CURRENCY_ID, 10);
 	}
 
 	public void ShowRewardVideo()

@@ -103,7 +103,7 @@ public class IAPController : MonoBehaviour {
 		{
 			PlayerPrefs.SetInt(Constants.DID_TRY_WHYZKITTY_KEY, 1);
 
-			StoreInventory.GiveItem("coin_currency", 20);
+			StoreInventory.GiveItem(ToysIncStoreAssets.COIN_CURRENCY_ID, 20);
 
 			tryWhizKittyMoolahGo.SetActive(false);
 		}
@@ -120,7 +120,7 @@ public class IAPController : MonoBehaviour {
 
 			trySolitaireMoolahGo.SetActive(false);
 
-			StoreInventory.GiveItem("coin_currency", 25);
+			StoreInventory.GiveItem(ToysIncStoreAssets.COIN_CURRENCY_ID, 25);
 		}
 	}
 
