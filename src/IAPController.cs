@@ -151,8 +151,7 @@ public class IAPController : MonoBehaviour {
 		if(ToysIncStoreAssets.OCTOPOPS_LTVG.CanAfford()) {
 			ToysIncStoreAssets.OCTOPOPS_LTVG.Buy("Payloas Octopus");
 
-			string toBuyItem = ToysIncStoreAssets.OCTOPOPS_LTVG.ItemId;
-			StoreInventory.BuyItem(toBuyItem);
+			StoreInventory.BuyItem(ToysIncStoreAssets.OCTOPOPS_LTVG.ItemId);
 			
 		} else {
 			Debug.Log("Need to Buy coins to Buy Octopus");
@@ -164,8 +163,7 @@ public class IAPController : MonoBehaviour {
 		if(ToysIncStoreAssets.BILLY_LTVG.CanAfford()) {
 			ToysIncStoreAssets.BILLY_LTVG.Buy("Payloas Octopus");
 			
-			string toBuyItem = ToysIncStoreAssets.BILLY_LTVG.ItemId;
-			StoreInventory.BuyItem(toBuyItem);
+			StoreInventory.BuyItem(ToysIncStoreAssets.BILLY_LTVG.ItemId);
 			
 		} else {
 			Debug.Log("Need to Buy coins to Buy Octopus");

@@ -60,9 +60,7 @@ public class SocialMediaShare : MonoBehaviour
 		{
 			// The score is 0 when none is saved.
 			var score = PlayerPrefs.GetInt(scoreKey);
-			var output = messageTemplate.Replace("<score>", score.ToString());
-			
-			return output;
+			return messageTemplate.Replace("<score>", score.ToString());
 		} 
 	}
 
